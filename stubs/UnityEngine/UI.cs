@@ -1,0 +1,42 @@
+// Stand-in for the Unity engine: the UI controls and events that the scripts use.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            listeners.Add(call);
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray())
+            {
+                call(arg0);
+            }
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class InputField : Behaviour
+    {
+        public class SubmitEvent : Events.UnityEvent<string>
+        {
+        }
+
+        public SubmitEvent onEndEdit = new SubmitEvent();
+    }
+
+    public class Dropdown : Behaviour
+    {
+        public int value;
+    }
+}
