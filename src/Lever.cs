@@ -168,10 +168,12 @@ public class Lever : MonoBehaviour
         if (col.name == "PlayerBig")
         {
             collisionBigIsTrue = true;
+            PlayerBig.GetComponent<PlayerBig>().ActiveObject("Lever");
         }
         if (col.name == "PlayerSmall")
         {
             collisionSmallIsTrue = true;
+            PlayerSmall.GetComponent<PlayerSmall>().ActiveObject("Lever");
         }
     }
 
@@ -180,10 +182,12 @@ public class Lever : MonoBehaviour
         if (col.name == "PlayerBig")
         {
             collisionBigIsTrue = false;
+            PlayerBig.GetComponent<PlayerBig>().ActiveObject(string.Empty);
         }
         if (col.name == "PlayerSmall")
         {
             collisionSmallIsTrue = false;
+            PlayerSmall.GetComponent<PlayerSmall>().ActiveObject(string.Empty);
         }
     }
 }

@@ -64,6 +64,12 @@ public static class World
         Engine.Step(frames);
     }
 
+    /// <summary>Puts an object of the scene at (x, y).</summary>
+    public static void Place(string name, float x, float y)
+    {
+        Find(name).transform.position = new Vector3(x, y);
+    }
+
     public static GameObject Find(string name)
     {
         return Engine.Objects.First(g => g.name == name);
