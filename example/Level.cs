@@ -9,6 +9,7 @@ public static partial class Scenes
     static partial void Puzzles(GameObject mindy, GameObject toby)
     {
         GroundPuzzles(mindy, toby);
+        SkyPuzzles(mindy, toby);
     }
 
     /// <summary>Mushroom, bush, plank, box, stone, floor buttons, levers and the secret door.</summary>
@@ -172,5 +173,160 @@ public static partial class Scenes
         script.boxmovingsound = Clip("BoxMoving");
         script.boxishitsound = Clip("BoxIsHit");
         return box;
+    }
+
+    /// <summary>Cloud mushroom and clouds, bubbles, the balloon puzzle and the flight.</summary>
+    static void SkyPuzzles(GameObject mindy, GameObject toby)
+    {
+        var cap = new GameObject("CloudMushroomCap");
+        cap.transform.position = new Vector3(145f, 3f);
+        Trigger(cap, 3f, 3f);
+        CloudMushroomCapBehavior clouds = cap.AddComponent<CloudMushroomCapBehavior>();
+        clouds.cloudPrefab = Cloud();
+        clouds.cloudSpawnPosition = Point("CloudSpawn", 153f, 0.5f);
+        clouds.cooldownTime = 2f;
+        var stump = new GameObject("CloudMushroomStump");
+        stump.transform.position = new Vector3(145f, 1f);
+        Trigger(stump, 3f, 2f);
+        CloudMushroomStumpBehavior chopping = stump.AddComponent<CloudMushroomStumpBehavior>();
+        chopping.cap = cap;
+        chopping.capSpawn = Point("CapSpawn", 149f, 1.5f);
+        chopping.healthpoint = 3;
+        chopping.cooldownTime = 0.5f;
+
+        Puddle puddle = Point("Puddle", 160f, 0.05f).AddComponent<Puddle>();
+        puddle.puddle = puddle.gameObject;
+        puddle.bubbleprefab = Bubble();
+        puddle.spawngoaltimer = 3f;
+        Trigger(Point("BubbleBreaker", 160f, 7f), 10f, 0.5f).tag = "BubbleBreaker";
+        Trigger(Point("Spike", 164f, 0.25f), 1f, 0.5f).tag = "Spike";
+
+        GameObject pad = Point("BellowsPad", 175f, 0.25f);
+        BalloonCannon cannon = pad.AddComponent<BalloonCannon>();
+        cannon.TheTrigger = Trigger(pad, 2f, 0.5f);
+        cannon.BellowsAnim = pad.AddComponent<Animator>();
+        cannon.Cannon = Point("Cannon", 178f, 1f);
+        cannon.SpawnPointOffsetY = 1;
+        cannon.airBall = AirBalloon();
+        cannon.spawngoaltimer = 1f;
+        cannon.Playerbig = mindy;
+        cannon.Playersmall = toby;
+
+        GameObject mill = Point("WindMill", 180f, 4f);
+        WindMill windMill = mill.AddComponent<WindMill>();
+        windMill.Winb = Trigger(mill, 8f, 8f);
+        windMill.animator = mill.AddComponent<Animator>();
+        windMill.animationACTIVE = 1f;
+        windMill.pushForce = new Vector2(4f, 0f);
+        windMill.cooldown = 1f;
+        windMill.playerBig = mindy;
+        windMill.playerSmall = toby;
+
+        GameObject collector = Point("BalloonCollector", 195f, 12f);
+        Trigger(collector, 12f, 24f);
+        collector.AddComponent<Balloon>().maxBalloons = 2;
+
+        Flight(mindy, toby);
+    }
+
+    static void Flight(GameObject mindy, GameObject toby)
+    {
+        GameObject balloon = Point("BasketBalloon", 215f, 0f);
+        balloon.AddComponent<Rigidbody2D>();
+        Trigger(balloon, 5f, 3f, 1.5f);
+        Transfballoon flight = balloon.AddComponent<Transfballoon>();
+        flight.PlayerBig = mindy;
+        flight.PlayerSmall = toby;
+        flight.floatPosition = Point("FloatPoint", 215f, 1.5f);
+        flight.flyPosition = Point("FlyPoint", 215f, 40f);
+        flight.basketFlightSpeed = 4f;
+        Part(Solid("BasketFloor", "Floor", 0f, -0.25f, 5f, 0.5f), balloon);
+        flight.entranceBoxCollider = Part(Solid("BasketGate", "Floor", -2.75f, 1.5f, 0.5f, 3f), balloon).GetComponent<BoxCollider2D>();
+        flight.entranceBoxCollider.enabled = false;
+        flight.rope = Part(Point("Rope", 1.5f, 2f), balloon);
+        Trigger(flight.rope, 1.5f, 3f);
+        Rope rope = flight.rope.AddComponent<Rope>();
+        rope.playerBig = mindy;
+        rope.playerSmall = toby;
+        flight.ropeUnpulledPosition = Part(Point("RopeUp", 1.5f, 2f), balloon);
+        flight.ropePulledPosition = Part(Point("RopeDown", 1.5f, 1.5f), balloon);
+        GameObject basket = Part(Point("Basket", 0f, 1.5f), balloon);
+        Trigger(basket, 5f, 3f);
+        Basket counter = basket.AddComponent<Basket>();
+        counter.Mindy = mindy;
+        counter.Toby = toby;
+    }
+
+    static GameObject Point(string name, float x, float y)
+    {
+        var point = new GameObject(name);
+        point.transform.position = new Vector3(x, y);
+        return point;
+    }
+
+    /// <summary>Makes part a child of whole, at part's position relative to it.</summary>
+    static GameObject Part(GameObject part, GameObject whole)
+    {
+        Vector3 local = part.transform.position;
+        part.transform.SetParent(whole.transform);
+        part.transform.localPosition = local;
+        return part;
+    }
+
+    /// <summary>The cloud prefab: it rises, a trigger on top, a child trigger underneath.</summary>
+    static GameObject Cloud()
+    {
+        GameObject cloud = Solid("Cloud", "Floor", 0f, 0f, 3f, 0.5f);
+        cloud.AddComponent<Rigidbody2D>();
+        Trigger(cloud, 3f, 0.5f, 0.5f);
+        CloudBehavior rising = cloud.AddComponent<CloudBehavior>();
+        rising.speed = 1f;
+        rising.minHeight = -1f;
+        rising.maxHeight = 10f;
+        GameObject under = Part(Point("CloudUnder", 0f, -0.35f), cloud);
+        Trigger(under, 2.6f, 0.2f);
+        under.AddComponent<CloudUnderBehavior>();
+        return Engine.Prefab(cloud);
+    }
+
+    static GameObject Bubble()
+    {
+        GameObject bubble = Point("Bubble", 0f, 0f);
+        bubble.layer = BubbleLayer;
+        Bubble script = bubble.AddComponent<Bubble>();
+        var circle = bubble.AddComponent<CircleCollider2D>();
+        circle.radius = 1f;
+        circle.isTrigger = true;
+        script.BubbleAnimator = bubble.AddComponent<Animator>();
+        script.Audio = bubble.AddComponent<AudioSource>();
+        script.bubblepopsound1 = Clip("BubblePop1");
+        script.bubblepopsound2 = Clip("BubblePop2");
+        script.bubblepopsound3 = Clip("BubblePop3");
+        script.bubblepopsound4 = Clip("BubblePop4");
+        script.bubbleSuction1 = Clip("BubbleSuction1");
+        script.bubbleSuction2 = Clip("BubbleSuction2");
+        script.bubbleSuction3 = Clip("BubbleSuction3");
+        script.movespeed = 1f;
+        script.bubbleFloatSpeed = 0.02f;
+        script.bubbleHorizontalSpeed = 0.01f;
+        script.bubbleFullSizeRadius = 1f;
+        script.bubbleBreakingHeight = 9f;
+        script.horizontalgoaltimer = 2f;
+        return Engine.Prefab(bubble);
+    }
+
+    static GameObject AirBalloon()
+    {
+        GameObject balloon = Point("AirBalloon", 0f, 0f);
+        balloon.tag = "Airballoon";
+        balloon.layer = BubbleLayer;
+        balloon.AddComponent<Rigidbody2D>();
+        balloon.AddComponent<CircleCollider2D>();
+        TheAirBalloon floating = balloon.AddComponent<TheAirBalloon>();
+        floating.TheAirBalloonAnim = balloon.AddComponent<Animator>();
+        floating.FloatForce = new Vector2(0f, 0.5f);
+        floating.balloonMaxFlyHeight = 30f;
+        floating.balloonMinFlyHeight = -2f;
+        return Engine.Prefab(balloon);
     }
 }

@@ -211,13 +211,13 @@ namespace UnityEngine
             }
             var before = contacts;
             contacts = touching;
-            foreach (var pair in touching.Where(p => !before.Contains(p)).ToList())
-            {
-                Send(pair, "Enter");
-            }
             foreach (var pair in before.Where(p => !touching.Contains(p)).ToList())
             {
                 Send(pair, "Exit");
+            }
+            foreach (var pair in touching.Where(p => !before.Contains(p)).ToList())
+            {
+                Send(pair, "Enter");
             }
         }
 
