@@ -110,7 +110,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -205,8 +204,6 @@ namespace UnityEngine
 
         public Transform parent { get => parentTransform; set => SetParent(value); }
         public int childCount => children.Count;
-
-        public Transform GetChild(int index) => children[index];
 
         // Keeps the world position.
         public void SetParent(Transform newParent)

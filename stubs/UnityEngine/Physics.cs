@@ -43,7 +43,6 @@ namespace UnityEngine
         None = 0,
         FreezePositionX = 1,
         FreezePositionY = 2,
-        FreezePosition = 3,
         FreezeRotation = 4,
         FreezeAll = 7
     }
@@ -98,16 +97,9 @@ namespace UnityEngine
         static (Collider2D, Collider2D) Pair(Collider2D a, Collider2D b) => a.id < b.id ? (a, b) : (b, a);
 
         /// <summary>No trigger or collision messages between these two.</summary>
-        public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore = true)
+        public static void IgnoreCollision(Collider2D collider1, Collider2D collider2)
         {
-            if (ignore)
-            {
-                ignored.Add(Pair(collider1, collider2));
-            }
-            else
-            {
-                ignored.Remove(Pair(collider1, collider2));
-            }
+            ignored.Add(Pair(collider1, collider2));
         }
 
         static IEnumerable<Collider2D> Colliders()
