@@ -29,7 +29,8 @@ public static class Program
             }
             catch (Exception e)
             {
-                Console.WriteLine((e is TargetInvocationException ? e.InnerException : e).GetType().Name + ": " + (e.InnerException ?? e).Message);
+                Exception error = e is TargetInvocationException ? e.InnerException : e;
+                Console.WriteLine(error.GetType().Name + ": " + error.Message);
             }
         }
     }
