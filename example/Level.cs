@@ -16,16 +16,14 @@ public static partial class Scenes
     static void GroundPuzzles(GameObject mindy, GameObject toby)
     {
         Solid("MushroomCap", "Mushroom", 12f, 0.5f, 2f, 1f);
-        var mushroom = new GameObject("Mushroom");
-        mushroom.transform.position = new Vector3(12f, 2f);
+        GameObject mushroom = Point("Mushroom", 12f, 2f);
         Trigger(mushroom, 4f, 3f);
         Mushroom boost = mushroom.AddComponent<Mushroom>();
         boost.PlayerBiggameobject = mindy;
         boost.PlayerSmallgameobject = toby;
         boost.mushroomdoublejumpmultiplier = 0.5f;
 
-        var bush = new GameObject("Bush");
-        bush.transform.position = new Vector3(40f, 2f);
+        GameObject bush = Point("Bush", 40f, 2f);
         Bush leaves = bush.AddComponent<Bush>();
         leaves.hitbox = bush.AddComponent<BoxCollider2D>();
         leaves.hitbox.size = new Vector2(1.5f, 4f);
@@ -62,8 +60,7 @@ public static partial class Scenes
         GameObject gate = Solid("Gate", "Door", 114f, 3f, 1f, 6f);
         gate.AddComponent<SpriteRenderer>().sprite = new Sprite("GateClosed");
         Lever doorLever = Lever("DoorLever", 112f, gate, box, mindy, toby);
-        doorLever.extraTargetOfLever = new GameObject("GateBars");
-        doorLever.extraTargetOfLever.transform.position = new Vector3(114f, 3f);
+        doorLever.extraTargetOfLever = Point("GateBars", 114f, 3f);
         doorLever.targetOrignalSprite = gate.GetComponent<SpriteRenderer>().sprite;
         doorLever.targetAlternativeSprite = new Sprite("GateOpen");
         doorLever.targetOriginalSound = Clip("GateOpens");
@@ -71,28 +68,25 @@ public static partial class Scenes
         Lever("RockLever", 119.5f, Solid("LeverRock", "Rock", 121f, 0.5f, 1f, 1f), box, mindy, toby);
         Lever("BoxLever", 125f, Marker("LeverCrate", "Box", 127f), box, mindy, toby);
 
-        var passage = new GameObject("SecretDoor");
-        passage.transform.position = new Vector3(135f, 1.5f);
+        GameObject passage = Point("SecretDoor", 135f, 1.5f);
         Trigger(passage, 1f, 3f);
         Door door = passage.AddComponent<Door>();
-        door.ShadeableWall = new GameObject("ShadeableWall");
-        door.ShadeableWall.transform.position = new Vector3(137f, 3f);
+        door.ShadeableWall = Point("ShadeableWall", 137f, 3f);
         door.ShadeableWall.AddComponent<SpriteRenderer>().sprite = new Sprite("ShadeableWall");
     }
 
     /// <summary>A spawn target: a picture with a tag and no collider.</summary>
     static GameObject Marker(string name, string tag, float x)
     {
-        var marker = new GameObject(name) { tag = tag };
-        marker.transform.position = new Vector3(x, 0.75f);
+        GameObject marker = Point(name, x, 0.75f);
+        marker.tag = tag;
         marker.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
         return marker;
     }
 
     static void FloorButton(string name, float x, GameObject target, GameObject box, GameObject mindy, GameObject toby)
     {
-        var pad = new GameObject(name);
-        pad.transform.position = new Vector3(x, 0.5f);
+        GameObject pad = Point(name, x, 0.5f);
         Button button = pad.AddComponent<Button>();
         pad.GetComponent<BoxCollider2D>().size = new Vector2(4f, 1f);
         pad.GetComponent<BoxCollider2D>().isTrigger = true;
@@ -106,8 +100,7 @@ public static partial class Scenes
 
     static Lever Lever(string name, float x, GameObject target, GameObject box, GameObject mindy, GameObject toby)
     {
-        var handle = new GameObject(name);
-        handle.transform.position = new Vector3(x, 1f);
+        GameObject handle = Point(name, x, 1f);
         Trigger(handle, 2f, 2f);
         Lever lever = handle.AddComponent<Lever>();
         lever.targetOfLever = target;
@@ -158,8 +151,9 @@ public static partial class Scenes
 
     static GameObject BoxParts(float x, float y)
     {
-        var box = new GameObject("Box") { tag = "Box", layer = BoxLayer };
-        box.transform.position = new Vector3(x, y);
+        GameObject box = Point("Box", x, y);
+        box.tag = "Box";
+        box.layer = BoxLayer;
         Box script = box.AddComponent<Box>();
         script.hitbox = box.GetComponent<BoxCollider2D>();
         script.hitbox.size = new Vector2(1.5f, 1.5f);
@@ -178,15 +172,13 @@ public static partial class Scenes
     /// <summary>Cloud mushroom and clouds, bubbles, the balloon puzzle and the flight.</summary>
     static void SkyPuzzles(GameObject mindy, GameObject toby)
     {
-        var cap = new GameObject("CloudMushroomCap");
-        cap.transform.position = new Vector3(145f, 3f);
+        GameObject cap = Point("CloudMushroomCap", 145f, 3f);
         Trigger(cap, 3f, 3f);
         CloudMushroomCapBehavior clouds = cap.AddComponent<CloudMushroomCapBehavior>();
         clouds.cloudPrefab = Cloud();
         clouds.cloudSpawnPosition = Point("CloudSpawn", 153f, 0.5f);
         clouds.cooldownTime = 2f;
-        var stump = new GameObject("CloudMushroomStump");
-        stump.transform.position = new Vector3(145f, 1f);
+        GameObject stump = Point("CloudMushroomStump", 145f, 1f);
         Trigger(stump, 3f, 2f);
         CloudMushroomStumpBehavior chopping = stump.AddComponent<CloudMushroomStumpBehavior>();
         chopping.cap = cap;
@@ -255,13 +247,6 @@ public static partial class Scenes
         Basket counter = basket.AddComponent<Basket>();
         counter.Mindy = mindy;
         counter.Toby = toby;
-    }
-
-    static GameObject Point(string name, float x, float y)
-    {
-        var point = new GameObject(name);
-        point.transform.position = new Vector3(x, y);
-        return point;
     }
 
     /// <summary>Makes part a child of whole, at part's position relative to it.</summary>

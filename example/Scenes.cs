@@ -89,10 +89,19 @@ public static partial class Scenes
     /// <summary>An object at (x, y) with a box collider of the given size centred on it.</summary>
     public static GameObject Solid(string name, string tag, float x, float y, float width, float height, int layer = GroundLayer)
     {
-        var solid = new GameObject(name) { tag = tag, layer = layer };
-        solid.transform.position = new Vector3(x, y);
+        GameObject solid = Point(name, x, y);
+        solid.tag = tag;
+        solid.layer = layer;
         solid.AddComponent<BoxCollider2D>().size = new Vector2(width, height);
         return solid;
+    }
+
+    /// <summary>An empty object at (x, y).</summary>
+    static GameObject Point(string name, float x, float y)
+    {
+        var point = new GameObject(name);
+        point.transform.position = new Vector3(x, y);
+        return point;
     }
 
     public static BoxCollider2D Trigger(GameObject owner, float width, float height, float offsetY = 0f)
@@ -165,8 +174,7 @@ public static partial class Scenes
     /// <summary>The main camera with its music, and the cave entrance audio changer at CaveEntranceX.</summary>
     public static GameObject Camera(GameObject mindy, GameObject toby)
     {
-        var changer = new GameObject("CaveEntranceAudioChanger");
-        changer.transform.position = new Vector3(CaveEntranceX, 0f);
+        GameObject changer = Point("CaveEntranceAudioChanger", CaveEntranceX, 0f);
         var eye = new GameObject("MainCamera") { tag = "MainCamera" };
         eye.transform.position = new Vector3(0f, 2f, -10f);
         eye.AddComponent<Camera>();

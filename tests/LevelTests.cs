@@ -4,16 +4,10 @@ using Xunit;
 /// <summary>Jobs 8, 9, 11, 12 and 27 through the example's level and end scenes.</summary>
 public class LevelTests
 {
-    static void Level()
-    {
-        World.Load(1);
-        World.Step(30);
-    }
-
     [Fact]
     public void TobyWalksJumpsAndCrouches()
     {
-        Level();
+        World.Level();
         PlayerSmall toby = World.Find<PlayerSmall>("PlayerSmall");
         World.Hold("HorizontalToby");
         World.Step(20);
@@ -35,7 +29,7 @@ public class LevelTests
     [Fact]
     public void CameraFollowsTogglesAndCancels()
     {
-        Level();
+        World.Level();
         GameObject camera = World.Find("MainCamera");
         World.Hold("HorizontalMindy");
         World.Step(20);

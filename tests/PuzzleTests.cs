@@ -1,25 +1,13 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 10 and 13 to 20 in the example's level: the puzzles on the ground.</summary>
 public class PuzzleTests
 {
-    static void Level()
-    {
-        World.Load(1);
-        World.Step(30);
-    }
-
-    static int Count(string name)
-    {
-        return Engine.Objects.Count(g => g.name == name);
-    }
-
     [Fact]
     public void MushroomLaunchesAPlayerAndBothRaiseTheMultiplier()
     {
-        Level();
+        World.Level();
         PlayerBig mindy = World.Find<PlayerBig>("PlayerBig");
         PlayerSmall toby = World.Find<PlayerSmall>("PlayerSmall");
         World.Place("PlayerBig", 11.5f, 2f);
@@ -42,7 +30,7 @@ public class PuzzleTests
     [Fact]
     public void MindyPushesTheBoxTobyAloneCannotAndARockStopsIt()
     {
-        Level();
+        World.Level();
         Box box = World.Find<Box>("Box");
         World.Place("PlayerSmall", 58.8f, 0.6f);
         World.Hold("HorizontalToby");
@@ -64,7 +52,7 @@ public class PuzzleTests
     [Fact]
     public void TobyBreaksTheBoxWithTwoHitsAndOneReplacementAppears()
     {
-        Level();
+        World.Level();
         Box box = World.Find<Box>("Box");
         World.Place("PlayerBig", 50f, 1f);
         World.Place("PlayerSmall", 58.8f, 0.6f);
@@ -78,28 +66,28 @@ public class PuzzleTests
         World.Press("ActionToby");
         World.Step(30);
         Assert.False(box);
-        Assert.Equal(1, Count("Box(Clone)"));
+        Assert.Equal(1, World.All("Box(Clone)").Length);
         Assert.Equal(new Vector3(60f, 0.75f), World.Find("Box(Clone)").transform.position);
     }
 
     [Fact]
     public void TobyBreaksTheTriggerBox()
     {
-        Level();
+        World.Level();
         World.Place("PlayerSmall", 78.8f, 0.6f);
         World.Step(2);
         World.Press("ActionToby");
         World.Step(30);
         World.Press("ActionToby");
         World.Step(30);
-        Assert.Equal(0, Count("BoxAlternative"));
-        Assert.Equal(1, Count("BoxAlternative(Clone)"));
+        Assert.Equal(0, World.All("BoxAlternative").Length);
+        Assert.Equal(1, World.All("BoxAlternative(Clone)").Length);
     }
 
     [Fact]
     public void TobyCutsDownTheBush()
     {
-        Level();
+        World.Level();
         Bush bush = World.Find<Bush>("Bush");
         World.Place("PlayerBig", 30f, 1f);
         World.Place("PlayerSmall", 38.8f, 0.6f);
@@ -121,20 +109,20 @@ public class PuzzleTests
     [Fact]
     public void MindyBreaksThePlank()
     {
-        Level();
+        World.Level();
         World.Place("PlayerBig", 49.2f, 1f);
         World.Step(2);
         World.Press("ActionMindy");
         World.Step(30);
         World.Press("ActionMindy");
         World.Step(20);
-        Assert.Equal(0, Count("Plank"));
+        Assert.Equal(0, World.All("Plank").Length);
     }
 
     [Fact]
     public void TheStoneIsFreeOnlyWhileMindyPushesAndScrapesWhenItMoves()
     {
-        Level();
+        World.Level();
         Rigidbody2D stone = World.Find<Rigidbody2D>("Stone");
         World.Place("PlayerBig", 88.6f, 1f);
         World.Step(2);
@@ -157,7 +145,7 @@ public class PuzzleTests
     [Fact]
     public void FloorButtonsGiveTheRockItsBodyOnceAndSpawnABoxEachPress()
     {
-        Level();
+        World.Level();
         World.Place("PlayerBig", 70f, 1f);
         World.Step(2);
         World.Press("InteractMindy");
@@ -173,13 +161,13 @@ public class PuzzleTests
         Assert.Equal(new Vector3(104f, 5.75f), World.Find("Box(Clone)").transform.position);
         World.Step();
         World.Press("InteractToby");
-        Assert.Equal(2, Count("Box(Clone)"));
+        Assert.Equal(2, World.All("Box(Clone)").Length);
     }
 
     [Fact]
     public void TheDoorLeverTogglesTheGateAndTheSecondPressPutsItBack()
     {
-        Level();
+        World.Level();
         Lever lever = World.Find<Lever>("DoorLever");
         BoxCollider2D gate = World.Find<BoxCollider2D>("Gate");
         World.Place("PlayerBig", 112.9f, 1f);
@@ -207,7 +195,7 @@ public class PuzzleTests
     [Fact]
     public void RockAndBoxLeversWorkLikeTheButtons()
     {
-        Level();
+        World.Level();
         World.Place("PlayerSmall", 120.1f, 0.6f);
         World.Step(2);
         World.Press("InteractToby");
@@ -220,13 +208,13 @@ public class PuzzleTests
         Assert.Equal(new Vector3(127f, 5.75f), World.Find("Box(Clone)").transform.position);
         World.Step();
         World.Press("InteractToby");
-        Assert.Equal(2, Count("Box(Clone)"));
+        Assert.Equal(2, World.All("Box(Clone)").Length);
     }
 
     [Fact]
     public void TheSecretDoorLiftsTheWallOnce()
     {
-        Level();
+        World.Level();
         World.Place("PlayerBig", 133f, 1f);
         World.Hold("HorizontalMindy");
         World.Step(40);

@@ -5,17 +5,6 @@ using Xunit;
 /// <summary>Jobs 9 and 21 to 26 in the example's level: actions, clouds, bubbles, balloons and the flight.</summary>
 public class SkyTests
 {
-    static void Level()
-    {
-        World.Load(1);
-        World.Step(30);
-    }
-
-    static GameObject[] All(string name)
-    {
-        return Engine.Objects.Where(g => g.name == name).ToArray();
-    }
-
     static float Animation(string player)
     {
         return World.Find<Animator>(player).GetFloat("AnimationSwitchValue");
@@ -24,7 +13,7 @@ public class SkyTests
     [Fact]
     public void PlayersActAndInteractWithWhatIsNearThem()
     {
-        Level();
+        World.Level();
         World.Press("ActionMindy");
         Assert.Equal(5f, Animation("PlayerBig"));
         Assert.Contains("sound PlayerBigAction", World.Printed());
@@ -54,7 +43,7 @@ public class SkyTests
     [Fact]
     public void TheStumpFallsAfterItsHitsAndTheCapSpawnsCloudsWithACooldown()
     {
-        Level();
+        World.Level();
         GameObject cap = World.Find("CloudMushroomCap");
         World.Place("PlayerSmall", 145f, 0.6f);
         World.Step(2);
@@ -69,17 +58,17 @@ public class SkyTests
         World.Place("PlayerBig", 149f, 1f);
         World.Hold("ActionMindy");
         World.Step(2);
-        Assert.Single(All("Cloud(Clone)"));
+        Assert.Single(World.All("Cloud(Clone)"));
         World.Step(90);
-        Assert.Single(All("Cloud(Clone)"));
+        Assert.Single(World.All("Cloud(Clone)"));
         World.Step(20);
-        Assert.Equal(2, All("Cloud(Clone)").Length);
+        Assert.Equal(2, World.All("Cloud(Clone)").Length);
     }
 
     [Fact]
     public void CloudsRiseSinkUnderAPlayerAndGoAway()
     {
-        Level();
+        World.Level();
         GameObject prefab = World.Find<CloudMushroomCapBehavior>("CloudMushroomCap").cloudPrefab;
         GameObject cloud = Object.Instantiate(prefab, new Vector3(30f, 1f), Quaternion.identity);
         World.Step(51);
@@ -112,10 +101,10 @@ public class SkyTests
     [Fact]
     public void BubblesSpawnGrowFloatSwapAndPop()
     {
-        Level();
+        World.Level();
         World.Place("PlayerBig", 150f, 1f);
         World.Step(160);
-        Bubble[] bubbles = All("Bubble(Clone)").Select(g => g.GetComponent<Bubble>()).ToArray();
+        Bubble[] bubbles = World.All("Bubble(Clone)").Select(g => g.GetComponent<Bubble>()).ToArray();
         Assert.InRange(bubbles.Length, 2, 3);
         Bubble bubble = bubbles[0];
         float y = bubble.transform.position.y;
@@ -140,7 +129,7 @@ public class SkyTests
     [Fact]
     public void AGrownBubbleCapturesAFreePlayerWhoFloatsAndPopsIt()
     {
-        Level();
+        World.Level();
         PlayerBig mindy = World.Find<PlayerBig>("PlayerBig");
         Bubble small = Bubble(30f, 1f);
         small.radiusGrowth = 0.5f;
@@ -173,7 +162,7 @@ public class SkyTests
     {
         try
         {
-            Level();
+            World.Level();
             World.Place("PlayerBig", 180f, 1f);
             World.Place("PlayerSmall", 175f, 0.6f);
             World.Step(2);
@@ -185,12 +174,12 @@ public class SkyTests
             Assert.Equal(2, World.Find<Animator>("BellowsPad").GetInteger("ActionBellows"));
             World.Place("PlayerSmall", 175f, 0.6f);
             World.Step(2);
-            Assert.Single(All("AirBalloon(Clone)"));
+            Assert.Single(World.All("AirBalloon(Clone)"));
             World.Place("PlayerSmall", 172f, 0.6f);
             World.Step(50);
             World.Place("PlayerSmall", 175f, 0.6f);
             World.Step(50);
-            Assert.Equal(2, All("AirBalloon(Clone)").Length);
+            Assert.Equal(2, World.All("AirBalloon(Clone)").Length);
             Assert.True(first.velocity.y > 0f && first.transform.position.y > 3f);
             World.Hold("InteractMindy");
             World.Step(40);
@@ -204,7 +193,7 @@ public class SkyTests
             Assert.True(Balloon.balloonLimitMet);
             World.Step(400);
             Assert.Equal(0, collector.airballCount);
-            Assert.Empty(All("AirBalloon(Clone)"));
+            Assert.Empty(World.All("AirBalloon(Clone)"));
             World.Place("PlayerBig", 215f, 2.5f);
             World.Place("PlayerSmall", 215f, 2.1f);
             World.Step(2);
@@ -221,7 +210,7 @@ public class SkyTests
     {
         try
         {
-            Level();
+            World.Level();
             Balloon.balloonLimitMet = true;
             World.Step(60);
             Assert.Equal(1.5f, World.Find("BasketBalloon").transform.position.y, 3);
@@ -253,7 +242,7 @@ public class SkyTests
     [Fact]
     public void TheRopeSetsAndClearsThePlayersActiveObject()
     {
-        Level();
+        World.Level();
         World.Place("PlayerBig", 216.5f, 1f);
         World.Place("PlayerSmall", 216.5f, 0.6f);
         World.Step(2);

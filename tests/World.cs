@@ -41,6 +41,18 @@ public static class World
         Printed();
     }
 
+    /// <summary>The example's level, after its first 30 frames.</summary>
+    public static void Level()
+    {
+        Load(1);
+        Step(30);
+    }
+
+    public static GameObject[] All(string name)
+    {
+        return Engine.Objects.Where(g => g.name == name).ToArray();
+    }
+
     public static void Hold(string name, float value = 1f)
     {
         held.Add(name);

@@ -104,7 +104,6 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool asset;
         bool active = true;
 
         public string tag = "Untagged";

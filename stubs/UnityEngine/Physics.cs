@@ -67,7 +67,7 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
+            velocity += force / mass * (mode == ForceMode2D.Force ? Time.deltaTime : 1f);
         }
     }
 
@@ -177,7 +177,7 @@ namespace UnityEngine
         {
             foreach (Rigidbody2D body in Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
             {
-                Vector2 step = body.velocity * Time.fixedDeltaTime;
+                Vector2 step = body.velocity * Time.deltaTime;
                 if ((body.constraints & RigidbodyConstraints2D.FreezePositionX) != 0)
                 {
                     step.x = 0f;
