@@ -9,7 +9,6 @@ public class MenuTests
     static Menu Menu()
     {
         World.Load(0);
-        World.Step();
         return World.Find<Menu>("Menu");
     }
 
