@@ -100,8 +100,7 @@ public class AssetController : RaycastController {
 
             Vector2 rayOriginBottom = raycastOrigins.bottomLeft;
             rayOriginBottom+= Vector2.right * (verticalRaySpacing * i);
-            // This ray always points down, even when velocity.y is positive, and dirY is still
-            // applied to the result.
+            // This ray always points down, so its hit only counts while the object moves down.
             RaycastHit2D hitBottom = Physics2D.Raycast (rayOriginBottom, Vector2.down, directionY, collisionMask);
 
             Debug.DrawRay (rayOriginUp, Vector2.up * rayLength, Color.red);
@@ -116,7 +115,7 @@ public class AssetController : RaycastController {
                 }
             }
 
-            if (hitBottom)
+            if (hitBottom && dirY < 0)
             {
                 // Snaps the step to the hit distance minus skinWidth. A hit at 0.04 with skinWidth
                 // 0.015 gives a step of 0.025 in the sign of the velocity.

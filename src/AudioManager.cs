@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class AudioManager : MonoBehaviour
 {
-    System.Random randomer;
+    static System.Random randomer = new System.Random();
     bool musicIsPlaying;
     bool songtimerIsMet;
 
@@ -55,7 +55,10 @@ public class AudioManager : MonoBehaviour
     {
 
         MusicPlayer.volume = MusicVolume;
-        MusicPlayer.Play();
+        if (!MusicPlayer.isPlaying)
+        {
+            MusicPlayer.Play();
+        }
         //Sammuttaa listan pursuamisen 
         if (songnumber >= musicList.Count)
         {
@@ -91,7 +94,6 @@ public class AudioManager : MonoBehaviour
     /// </summary>
     public void PlaySoundEffect(AudioSource MusicPlayer, AudioClip clip, float volume, float timergoal)
     {
-        randomer = new System.Random();
         //Hakee distancen objektin ja kameran välillä. 
         float distance = Vector3.Distance(transform.position, Camera.main.transform.position);
         //Sammuttaa soudin jos ei olla lähellä kyseistä objektii

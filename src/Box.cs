@@ -82,7 +82,7 @@ public class Box : MonoBehaviour {
         lastframeposition.x = movingvector.x;
 
 
-        if (Input.GetButton("HorizontalMindy") || (Input.GetAxis("HorizontalMindy") > 0.1f)){
+        if (Input.GetButton("HorizontalMindy") || (Mathf.Abs(Input.GetAxis("HorizontalMindy")) > 0.1f)){
             mindyIsMoving = true;
         }
         else

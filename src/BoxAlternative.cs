@@ -74,7 +74,7 @@ public class BoxAlternative : MonoBehaviour {
         lastframeposition.x = movingvector.x;
 
 
-        if (Input.GetButton("HorizontalMindy") || (Input.GetAxis("HorizontalMindy") > 0.1f)){
+        if (Input.GetButton("HorizontalMindy") || (Mathf.Abs(Input.GetAxis("HorizontalMindy")) > 0.1f)){
             mindyIsMoving = true;
         }
         else

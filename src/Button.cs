@@ -22,10 +22,9 @@ public class Button : MonoBehaviour {
     }
 
 	
-	// FixedUpdate is called on every physics step
-	void FixedUpdate () {
+	// Update is called once per frame, so each press is read once
+	void Update () {
 
-        // GetButtonDown inside FixedUpdate can miss presses that fall between physics steps.
         if ((collisionBigIsTrue && Input.GetButtonDown("InteractMindy")) || 
             (collisionSmallIsTrue && Input.GetButtonDown("InteractToby")))
         {
@@ -47,7 +46,7 @@ public class Button : MonoBehaviour {
             } else if(targetOfButton.tag == "Box")
             {
                 // Spawns 5 units above the target's starting position, every press with no limit.
-                Instantiate(spawnTargetOfButton, new Vector2(position.x, position.y + 5), new Quaternion(0,0,0,0));
+                Instantiate(spawnTargetOfButton, new Vector2(position.x, position.y + 5), Quaternion.identity);
             }
         }
 	}

@@ -65,11 +65,11 @@ public class Lever : MonoBehaviour
 
 
 
-    private void FixedUpdate()
+    private void Update()
     {
 
-        // Only a Down event counts, and it is polled in FixedUpdate, so a press that lands on a
-        // frame without a physics step can be missed. Standing in the trigger alone does nothing.
+        // Only a Down event counts, and it is read once per frame. Standing in the trigger alone
+        // does nothing.
         if ((collisionBigIsTrue && Input.GetButtonDown("InteractMindy")) || (collisionSmallIsTrue && Input.GetButtonDown("InteractToby")))
         {
             Animaattori(animationACTIVATE);
@@ -148,12 +148,12 @@ public class Lever : MonoBehaviour
             }
             else if (targetOfLever.tag == "Box")
             {
-                Instantiate(spawntargetOfLever, new Vector2(position.x, position.y + 5), new Quaternion(0f, 0f, 0f, 0f));
+                Instantiate(spawntargetOfLever, new Vector2(position.x, position.y + 5), Quaternion.identity);
             }
         }
         else
         {
-            // Any physics step without a press sets the animator back to idle.
+            // Any frame without a press sets the animator back to idle.
             Animaattori(animationIDLE);
         }
     }

@@ -77,6 +77,7 @@ public class MoveCamera : MonoBehaviour {
 			// Assigns the same List instance, so musiclist and musiclistOriginal are one list
 			// until the area changes.
 			playlistmanager.playlistinfo.musiclist = playlistmanager.playlistinfo.musiclistOriginal;
+			playlistmanager.playlistinfo.musiclengthlist = playlistmanager.playlistinfo.songlengthlistOriginal;
             playlistmanager.playlistinfo.IsPlayListOriginal = true;
             playlistmanager.playlistinfo.IsPlayListCave = false;
             CaveAreaAudio.Stop();
@@ -85,6 +86,7 @@ public class MoveCamera : MonoBehaviour {
         else if (transform.position.x > audiochangerCave.transform.position.x && area != "Cave") {
             area = "Cave";
             playlistmanager.playlistinfo.musiclist = playlistmanager.playlistinfo.musiclistCave;
+            playlistmanager.playlistinfo.musiclengthlist = playlistmanager.playlistinfo.songlengthlistCave;
             playlistmanager.playlistinfo.IsPlayListCave = true;
             playlistmanager.playlistinfo.IsPlayListOriginal = false;
             StartAreaAudio.Stop();

@@ -16,13 +16,14 @@ public class Mushroom : MonoBehaviour
 
     float originaljumpbig;
     float originaljumpsmall;
+    bool boostgiven;
 
     // Use this for initialization
     void Start()
     {
         playersmallinst = PlayerSmallgameobject.GetComponent<PlayerSmall>();
-        // The base multipliers are cached once. Another script changing mushRoomJumpMultiplier
-        // while the boost is off gets overwritten by these cached values on the next step.
+        // The base multipliers are cached once, and this mushroom's boost ends by writing them
+        // back.
         originaljumpsmall = playersmallinst.mushRoomJumpMultiplier;
         playerbiginst = PlayerBiggameobject.GetComponent<PlayerBig>();
         originaljumpbig = playerbiginst.mushRoomJumpMultiplier;
@@ -37,13 +38,15 @@ public class Mushroom : MonoBehaviour
             // 0.5 give 1.5.
             playersmallinst.mushRoomJumpMultiplier = originaljumpsmall+mushroomdoublejumpmultiplier;
             playerbiginst.mushRoomJumpMultiplier = originaljumpbig + mushroomdoublejumpmultiplier;
+            boostgiven = true;
         }
-        else
+        else if (boostgiven)
         {
-            // This reset runs on every physics step, so two mushrooms in one scene would overwrite
-            // each other's values.
+            // Only the mushroom that gave the boost takes it back, so another mushroom's boost
+            // stays.
             playersmallinst.mushRoomJumpMultiplier = originaljumpsmall;
             playerbiginst.mushRoomJumpMultiplier = originaljumpbig;
+            boostgiven = false;
         }
     }
     private void OnTriggerEnter2D(Collider2D col)

@@ -402,9 +402,9 @@ public class PlayerBig : MonoBehaviour
 
 
     /// <summary>
-    /// Ground tags set jumpIsAllowed and the "Mushroom" tag sets mushroomTouch, each only while
-    /// touching below. A hit with any other tag leaves both flags as they were. No vertical hit
-    /// clears both flags.
+    /// Ground tags set jumpIsAllowed (and clear mushroomTouch) and the "Mushroom" tag sets
+    /// mushroomTouch, each only while touching below. A hit with any other tag leaves both flags as
+    /// they were. No vertical hit clears both flags.
     /// </summary>
     private void CollisionDetector(GameObject VerticalCollision, GameObject HorizontalCollision)
     {
@@ -415,6 +415,7 @@ public class PlayerBig : MonoBehaviour
                 if (controller.collisions.below)
                 {
                     jumpIsAllowed = true;
+                    mushroomTouch = false;
                 }
                 else
                 {

@@ -382,8 +382,8 @@ public class PlayerSmall : MonoBehaviour
 
 
 	/// <summary>
-	/// Same tag rules as PlayerBig. Ground tags set jumpIsAllowed and "Mushroom" sets
-	/// mushroomTouch, only while touching below. Other tags leave the flags unchanged.
+	/// Same tag rules as PlayerBig. Ground tags set jumpIsAllowed (and clear mushroomTouch) and
+	/// "Mushroom" sets mushroomTouch, only while touching below. Other tags leave the flags unchanged.
 	/// </summary>
 	private void CollisionDetector(GameObject VerticalCollision, GameObject HorizontalCollision)
 	{
@@ -394,6 +394,7 @@ public class PlayerSmall : MonoBehaviour
 				if (controller.collisions.below)
 				{
 					jumpIsAllowed = true;
+					mushroomTouch = false;
 				}
 				else
 				{

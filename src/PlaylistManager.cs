@@ -36,10 +36,10 @@ public class PlaylistManager : MonoBehaviour {
 	[HideInInspector]
 	public List<float> MusicInit(List<AudioClip> musicList)
     {
+      // Each call fills a new musiclengthlist and returns it, so every song list gets its own.
+      playlistinfo.musiclengthlist = new List<float>();
       for(int i = 0; i < musicList.Count; i++)
         {
-            // Appends to musiclengthlist and returns that same list, so each call adds to what
-            // earlier calls stored.
             playlistinfo.musiclengthlist.Add(musicList[i].length);
         }
       return playlistinfo.musiclengthlist;

@@ -48,9 +48,8 @@ public class Stone : MonoBehaviour
         lastframeposition.x = movingvector.x;
 
 
-        // Only a positive axis value counts here, so a pure leftward axis input registers only
-        // when it also triggers GetButton.
-        if (Input.GetButton("HorizontalMindy") || Input.GetAxis("HorizontalMindy") > 0.1f)
+        // An axis value either way counts here, so a stick pushed left moves the stone too.
+        if (Input.GetButton("HorizontalMindy") || Mathf.Abs(Input.GetAxis("HorizontalMindy")) > 0.1f)
         {
             mindyIsMoving = true;
         }
@@ -58,7 +57,7 @@ public class Stone : MonoBehaviour
         {
             mindyIsMoving = false;
         }
-        if (Input.GetButton("HorizontalToby")|| Input.GetAxis("HorizontalToby") > 0.1f)
+        if (Input.GetButton("HorizontalToby")|| Mathf.Abs(Input.GetAxis("HorizontalToby")) > 0.1f)
         {
             TobyIsMoving = true;
         }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Floating balloon that is pushed by FloatForce every frame and removed once it leaves the height
-/// band.
+/// Floating balloon that is pushed by FloatForce every physics step and removed once it leaves the
+/// height band.
 /// </summary>
 public class TheAirBalloon : MonoBehaviour {
 	Rigidbody2D Balloon;
@@ -23,8 +23,8 @@ public class TheAirBalloon : MonoBehaviour {
 
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// FixedUpdate is called on every physics step
+	void FixedUpdate () {
 		Balloon.AddForce (FloatForce, ForceMode2D.Force);
 		destroyBalloon ();
 	}

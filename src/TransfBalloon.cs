@@ -64,7 +64,7 @@ public class Transfballoon : MonoBehaviour {
                 destination = floatPosition.transform.position;
                 isFlyiable = true;
             }
-            if (playerBigInside == true && (Input.GetButton("InteractMindy") || Input.GetAxisRaw("InteractMindy") > 0.2f))//mindy
+            if (playerBigInside == true && rope != null && (Input.GetButton("InteractMindy") || Input.GetAxisRaw("InteractMindy") > 0.2f))//mindy
             {
                 cutable = true; //Toby pystyy leikkaamaan. Tästä eteenpäin pallo instantoituu liikkeelle.                        
                 // A Lerp factor of 0.5 halves the remaining gap each frame, so 4 units becomes 2,

@@ -48,12 +48,17 @@ public class LevelTests
         World.Load(1);
         World.Step(2);
         Assert.Contains("sound StartSong0 at volume 0.50 (StartAreaAudio)", World.Printed());
+        World.Step(3100);
         World.Find("PlayerBig").transform.position = new Vector3(Scenes.CaveEntranceX + 5f, 1f);
         World.Step(2);
         Assert.Contains("sound CaveSong0 at volume 0.50 (CaveAreaAudio)", World.Printed());
         Assert.Equal("Cave", World.Find<MoveCamera>("MainCamera").area);
         Assert.False(World.Find<AudioSource>("StartAreaAudio").isPlaying);
         Assert.True(World.Find<AudioSource>("CaveAreaAudio").isPlaying);
+        // 62 s is past the 60 s cave song but not the 90 s start song, so the list moves on.
+        World.Find("PlayerBig").transform.position = new Vector3(0f, 1f);
+        World.Step(2);
+        Assert.Contains("sound StartSong1 at volume 0.50 (StartAreaAudio)", World.Printed());
     }
 
     [Theory]

@@ -10,6 +10,10 @@ public class PuzzleTests
         World.Level();
         PlayerBig mindy = World.Find<PlayerBig>("PlayerBig");
         PlayerSmall toby = World.Find<PlayerSmall>("PlayerSmall");
+        // A second mushroom, with nobody in it, leaves the first one's boost alone.
+        Mushroom other = new GameObject("OtherMushroom").AddComponent<Mushroom>();
+        other.PlayerBiggameobject = mindy.gameObject;
+        other.PlayerSmallgameobject = toby.gameObject;
         World.Place("PlayerBig", 11.5f, 2f);
         World.Step(3);
         Assert.Equal(1.5f, mindy.mushRoomJumpMultiplier);
@@ -25,6 +29,29 @@ public class PuzzleTests
         World.Place("PlayerSmall", 0f, 0.6f);
         World.Step(2);
         Assert.Equal(1.5f, mindy.mushRoomJumpMultiplier);
+
+        // Launched under a low ceiling, back on the cap, then straight on to level ground: no
+        // launch there.
+        World.Load(() =>
+        {
+            Scenes.Solid("MushroomCap", "Mushroom", 0f, -1f, 4f, 2f);
+            Scenes.Solid("Ground", "Floor", 20f, -1f, 36f, 2f);
+            Scenes.Solid("Ceiling", "Floor", 0f, 2.6f, 4f, 1f);
+            new GameObject("MainCamera") { tag = "MainCamera" }.AddComponent<Camera>();
+            Scenes.Mindy(1.4f, Scenes.Solid("Vines", "Untagged", -6f, 1f, 1f, 2f, Scenes.PassLayer));
+        });
+        for (int i = 0; i < 40 && !World.Printed().Contains("sound PlayerBigMushroom"); i++)
+        {
+            World.Step();
+        }
+        World.Step(3);
+        Assert.True(World.Find<PlayerBig>("PlayerBig").mushroomTouch);
+        World.Hold("HorizontalMindy");
+        World.Step(12);
+        World.Release("HorizontalMindy");
+        World.Step(40);
+        Assert.DoesNotContain("sound PlayerBigMushroom", World.Printed());
+        Assert.Equal(1f, World.Find("PlayerBig").transform.position.y, 3);
     }
 
     [Fact]

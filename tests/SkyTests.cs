@@ -165,10 +165,11 @@ public class SkyTests
             World.Level();
             World.Place("PlayerBig", 180f, 1f);
             World.Place("PlayerSmall", 175f, 0.6f);
-            World.Step(2);
+            World.Step();
             Assert.Equal(1, World.Find<Animator>("BellowsPad").GetInteger("ActionBellows"));
             Rigidbody2D first = World.Find<Rigidbody2D>("AirBalloon(Clone)");
             Assert.Equal(new Vector3(178f, 2f), first.transform.position);
+            World.Step();
             World.Place("PlayerSmall", 172f, 0.6f);
             World.Step(2);
             Assert.Equal(2, World.Find<Animator>("BellowsPad").GetInteger("ActionBellows"));
@@ -230,6 +231,10 @@ public class SkyTests
             World.Release("InteractMindy");
             Assert.Equal("BasketBalloon", World.Find("PlayerBig").transform.parent.name);
             Assert.True(World.Find<BoxCollider2D>("BasketGate").enabled);
+            // Once the rope is gone, Mindy's pull does nothing more.
+            World.Step(30);
+            World.Press("InteractMindy");
+            Assert.False(World.Find<Transfballoon>("BasketBalloon").cutable);
             World.Step(200);
             Assert.Equal(2, Engine.sceneIndex);
         }
