@@ -88,7 +88,7 @@ public class BalloonCannon : MonoBehaviour
         if (spawntimerunner - spawntime > spawngoaltimer)
 		{
 			// Luo uuden airBalloon prefabin ja lisaa maaritetyn offsetin samalla
-			airBalloon = Instantiate(airBall, new Vector2(CannonPosition.x + SpawnPointOffsetX, CannonPosition.y + SpawnPointOffsetY), Quaternion.identity) as GameObject;
+			airBalloon = Instantiate(airBall, new Vector2(CannonPosition.x + SpawnPointOffsetX, CannonPosition.y + SpawnPointOffsetY), Quaternion.identity);
 			spawntime = spawntimerunner;
 		}
     }

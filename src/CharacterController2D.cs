@@ -53,10 +53,9 @@ public class CharacterController2D : RaycastController
     public void StandUp(Vector2 standingbox, Vector2 crouchbox)
     {
         //calculates rectangle needed to grow, when standingup
-        float InvHeight = standingbox.y - crouchbox.y;
         // The rays only need to cover the height gained by standing. For example, 2 minus 1.2
         // gives 0.8 units.
-        float rayLength = InvHeight;
+        float rayLength = standingbox.y - crouchbox.y;
 
         for (int i = 0; i < verticalRayCount; i++)
         {

@@ -28,7 +28,6 @@ public class CloudMushroomCapBehavior : MonoBehaviour {
         if(isEnable && !isCooldown)  {
             if(playerBigInside) {
             if (Input.GetButton("ActionMindy") || Input.GetAxisRaw("ActionMindy") > 0.2f) {
-                var pos = transform.position;
                 Instantiate(cloudPrefab, cloudSpawnPosition.transform.position, new Quaternion());
                 // Holding ActionMindy spawns one cloud per cooldownTime instead of one per frame.
                 isCooldown = true;

@@ -99,7 +99,6 @@ public class Menu : MonoBehaviour {
 	//Resolution
     public void SwitchReso(Dropdown dropdown)
     {
-		Resolution resolution = Screen.currentResolution;
 		// Keeps the current fullscreen mode. Option 0 sets 1920x1200, option 1 sets 1920x1080, and
 		// option 2 leaves the resolution unchanged.
 		bool fullscreen = Screen.fullScreen;
