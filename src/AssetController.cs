@@ -89,7 +89,7 @@ public class AssetController : RaycastController {
         float rayLength = 0.2f;
         // The downward ray length is the fall distance this step plus skinWidth. A box falling
         // 0.05 with skinWidth 0.015 casts 0.065.
-        float directionY = Mathf.Abs(velocity.y)+skinWidth;
+        float bottomRayLength = Mathf.Abs(velocity.y)+skinWidth;
         float dirY = Mathf.Sign (velocity.y);
 
         for ( int i = 0; i < verticalRayCount; i ++) {
@@ -101,7 +101,7 @@ public class AssetController : RaycastController {
             Vector2 rayOriginBottom = raycastOrigins.bottomLeft;
             rayOriginBottom+= Vector2.right * (verticalRaySpacing * i);
             // This ray always points down, so its hit only counts while the object moves down.
-            RaycastHit2D hitBottom = Physics2D.Raycast (rayOriginBottom, Vector2.down, directionY, collisionMask);
+            RaycastHit2D hitBottom = Physics2D.Raycast (rayOriginBottom, Vector2.down, bottomRayLength, collisionMask);
 
             Debug.DrawRay (rayOriginUp, Vector2.up * rayLength, Color.red);
             Debug.DrawRay (rayOriginBottom, Vector2.down * rayLength, Color.blue);
@@ -121,7 +121,7 @@ public class AssetController : RaycastController {
                 // 0.015 gives a step of 0.025 in the sign of the velocity.
                 velocity.y = (hitBottom.distance - skinWidth)*dirY;
                 // Shortens the later rays so that a farther hit cannot undo a nearer one.
-                directionY = hitBottom.distance;
+                bottomRayLength = hitBottom.distance;
 
                 collisions.below = true;
                 if (collisions.below == true)

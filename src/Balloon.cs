@@ -7,7 +7,7 @@ public class Balloon : MonoBehaviour
     public int airballCount;
     public int maxBalloons;
     /// <summary>
-    /// Static, so it is shared by every Balloon, and nothing shown ever resets it to false once any
+    /// Static, so it is shared by every Balloon, and nothing ever resets it to false once any
     /// instance reaches its maximum.
     /// </summary>
     public static bool balloonLimitMet; 

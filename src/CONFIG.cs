@@ -28,23 +28,23 @@ public class CONFIG : MonoBehaviour
 
     public void ReadKeys(string text)
     {
-        char[] FileInfo = text.ToCharArray();
+        char[] textChars = text.ToCharArray();
 
         // A character position maps to a binding. Index 7 is Toby's right key and 8 is his left,
         // which is the reverse of Mindy's left/right order.
-        keybinds.togglecamera = FileInfo[0].ToString();
-        keybinds.mindyleft = FileInfo[1].ToString();
-        keybinds.mindyright = FileInfo[2].ToString();
-        keybinds.mindyjump = FileInfo[3].ToString();
-        keybinds.mindycrouch = FileInfo[4].ToString();
-        keybinds.mindyaction = FileInfo[5].ToString();
-        keybinds.mindyuse = FileInfo[6].ToString();
-        keybinds.tobyright = FileInfo[7].ToString();
-        keybinds.tobyleft = FileInfo[8].ToString();
-        keybinds.tobyjump = FileInfo[9].ToString();
-        keybinds.tobycrouch = FileInfo[10].ToString();
-        keybinds.tobyaction = FileInfo[11].ToString();
-        keybinds.tobyuse = FileInfo[12].ToString();
+        keybinds.togglecamera = textChars[0].ToString();
+        keybinds.mindyleft = textChars[1].ToString();
+        keybinds.mindyright = textChars[2].ToString();
+        keybinds.mindyjump = textChars[3].ToString();
+        keybinds.mindycrouch = textChars[4].ToString();
+        keybinds.mindyaction = textChars[5].ToString();
+        keybinds.mindyuse = textChars[6].ToString();
+        keybinds.tobyright = textChars[7].ToString();
+        keybinds.tobyleft = textChars[8].ToString();
+        keybinds.tobyjump = textChars[9].ToString();
+        keybinds.tobycrouch = textChars[10].ToString();
+        keybinds.tobyaction = textChars[11].ToString();
+        keybinds.tobyuse = textChars[12].ToString();
     }
     public void ReadText()
     {
@@ -63,17 +63,17 @@ public class CONFIG : MonoBehaviour
         Debug.Log(key);
         Debug.Log(text);
 
-        char[] SaidInfo = text.ToCharArray();
-        char[] NewInfo = key.ToCharArray();
+        char[] textChars = text.ToCharArray();
+        char[] keyChars = key.ToCharArray();
 
 
-        // An empty submission throws here, because NewInfo has no first element.
-        SaidInfo[editIndex] = NewInfo[0];
-        Debug.Log(NewInfo[0]);
-        Debug.Log(SaidInfo[editIndex]);
+        // An empty submission throws here, because keyChars has no first element.
+        textChars[editIndex] = keyChars[0];
+        Debug.Log(keyChars[0]);
+        Debug.Log(textChars[editIndex]);
         Debug.Log(text);
 
-        text = new string(SaidInfo);
+        text = new string(textChars);
         Debug.Log(text.ToString());
     }
 
