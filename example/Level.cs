@@ -66,7 +66,11 @@ public static partial class Scenes
         doorLever.targetOriginalSound = Clip("GateOpens");
         doorLever.targetAlternativeSound = Clip("GateCloses");
         Lever("RockLever", 119.5f, Solid("LeverRock", "Rock", 121f, 0.5f, 1f, 1f), box, mindy, toby);
-        Lever("BoxLever", 125f, Marker("LeverCrate", "Box", 127f), box, mindy, toby);
+        // Lever.Start reads its target's collider: a trigger on PassLayer, which players and boxes pass.
+        GameObject leverCrate = Marker("LeverCrate", "Box", 127f);
+        leverCrate.layer = PassLayer;
+        Trigger(leverCrate, 1.5f, 1.5f);
+        Lever("BoxLever", 125f, leverCrate, box, mindy, toby);
 
         GameObject passage = Point("SecretDoor", 135f, 1.5f);
         Trigger(passage, 1f, 3f);
@@ -75,7 +79,7 @@ public static partial class Scenes
         door.ShadeableWall.AddComponent<SpriteRenderer>().sprite = new Sprite("ShadeableWall");
     }
 
-    /// <summary>A spawn target: a picture with a tag and no collider.</summary>
+    /// <summary>A spawn target: a picture with a tag and no collider of its own.</summary>
     static GameObject Marker(string name, string tag, float x)
     {
         GameObject marker = Point(name, x, 0.75f);
